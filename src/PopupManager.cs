@@ -15,7 +15,7 @@ public class PopupManager : ScriptableObject {
     private static PopupManager _instance;
     public static PopupManager Instance {
         get {
-            if (_instance == null) {
+            if (_instance == null || !_instance.popup) { // a scene load destroys the popup
                 _instance = ScriptableObject.CreateInstance<PopupManager>();
             }
             return _instance;
