@@ -130,6 +130,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.Euler(Vector3.zero);
 
+        /// <summary>Setting it keeps the local position and rotation.</summary>
         public Transform parent
         {
             get => parentTransform;
