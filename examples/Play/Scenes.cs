@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public const int PlayerLayer = 8;
+    const int PlayerLayer = 8;
 
     public static void Register()
     {
