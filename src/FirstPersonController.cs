@@ -136,6 +136,8 @@ public class FirstPersonController : MonoBehaviour {
                         }
                         else
                         {
+                            if (heldObject) heldObject.GetComponentInChildren<Pickupable>().pickedUp = false;
+                            Ungrapple();
                             pick.pickedUp = true;
                             Grapple(pick.transform);
                             pickedUpThisFrame = true;

@@ -107,6 +107,12 @@ public class JobTests
         Assert.Null(joint.connectedBody);
         Assert.Equal((0f, RigidbodyConstraints.None), (body.drag, body.constraints));
         Assert.False(crate.GetComponent<Pickupable>().pickedUp);
+        var box = GameObject.Instantiate(crate);
+        box.transform.position = new Vector3(2 * MathF.Sin(340 * MathF.PI / 180), 1.575f, 2 * MathF.Cos(340 * MathF.PI / 180));
+        Play.Use(320);
+        Play.Use(340);
+        Assert.Same(box.GetComponent<Rigidbody>(), joint.connectedBody);
+        Assert.Equal((0f, false), (body.drag, crate.GetComponent<Pickupable>().pickedUp));
     }
 
     [Fact]
