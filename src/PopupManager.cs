@@ -40,6 +40,7 @@ public class PopupManager : ScriptableObject {
         currentText = text;
         Popup popupScript = popup.GetComponent<Popup>();
         popup.SetActive(true);
+        popupScript.StopAllCoroutines();
         popupScript.StartCoroutine(showText());
     }
 
@@ -50,6 +51,7 @@ public class PopupManager : ScriptableObject {
         currentSprite = sprite;
         Popup popupScript = popup.GetComponent<Popup>();
         popup.SetActive(true);
+        popupScript.StopAllCoroutines();
         popupScript.StartCoroutine(showImage());
     }
 

@@ -120,6 +120,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
         public static void print(object message) => Console.WriteLine(message);
     }
 
@@ -181,10 +182,10 @@ namespace UnityEngine
     /// <summary>The host's side: the start registers scene builders here and runs frames.</summary>
     public static class Engine
     {
-        class Routine { public MonoBehaviour owner; public IEnumerator steps; public float until; }
+        internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public float until; }
 
         internal static readonly List<Transform> roots = new();
-        static readonly List<Routine> routines = new();
+        internal static readonly List<Routine> routines = new();
         static int frames;
         internal static string pending;
         public static readonly Dictionary<string, Action> scenes = new();
