@@ -197,11 +197,11 @@ public class FirstPersonController : MonoBehaviour {
         {
             Vector3 start = transform.position + new Vector3(0f, -cc.height / 2f + 0.1f, 0f);
             Vector3 dir = transform.up;
-            // cantStand is true when the standHeight ray from near the feet hits nothing above.
-            bool cantStand = !Physics.Raycast(new Ray(start, dir), standHeight, playerMask);
+            // canStand is true when the standHeight ray from near the feet hits nothing above.
+            bool canStand = !Physics.Raycast(new Ray(start, dir), standHeight, playerMask);
             // When crouched with nothing overhead, a grounded player gets an upward speed of 3
             // while standing; in every other case a vertical speed under 2 becomes -2.
-            if (crouching && cantStand)
+            if (crouching && canStand)
             {
                 if (cc.isGrounded)
                 {
@@ -215,9 +215,9 @@ public class FirstPersonController : MonoBehaviour {
                     velocity.y = -2f;
                 }
             }
-            // Crouching always starts, but standing up happens only when cantStand is true, so the
+            // Crouching always starts, but standing up happens only when canStand is true, so the
             // player stays crouched under a low ceiling.
-            if (!crouching || (crouching && cantStand))
+            if (!crouching || (crouching && canStand))
             {
                 crouching = !crouching;
             }
