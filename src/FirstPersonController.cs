@@ -185,7 +185,7 @@ public class FirstPersonController : MonoBehaviour {
 
         // Only horizontal speed is clamped: diagonal input of 3 and 3 (about 4.24) becomes 3, and
         // falling speed is left as it is.
-        yVel = (float)velocity.y;
+        yVel = velocity.y;
         velocity.y = 0f;
         velocity = Vector3.ClampMagnitude(velocity, movementSpeed);
         if (crouching)
