@@ -51,7 +51,7 @@ public class EndGameTrigger : MonoBehaviour {
         // Moves the main camera's parent to a fixed world point with zero rotation, so the
         // animation starts from a known pose.
         Camera.main.transform.parent.position = new Vector3(24.906f, 1.069f, 68.88f);
-        Camera.main.transform.parent.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
+        Camera.main.transform.parent.rotation = Quaternion.Euler(Vector3.zero);
         // endGame makes FirstPersonController.Update return early, stopping movement and
         // interaction; root motion is turned off so the Trip animation does not move the
         // transform.
